@@ -4,6 +4,11 @@ using UnityEngine;
 
 public class Splash : MonoBehaviour {
 
+	// Use this for initialization
+	void Start () {
+		StartCoroutine(PlayGame());
+	}
+
 	// Update is called once per frame
 	void Update () {
 		
