@@ -23,11 +23,11 @@ public class Scene
         return script;
     }
 
-    static GameObject Panel(string name, bool active)
+    static GameObject NewObject(string name, bool active)
     {
-        GameObject panel = new GameObject(name);
-        panel.SetActive(active);
-        return panel;
+        GameObject obj = new GameObject(name);
+        obj.SetActive(active);
+        return obj;
     }
 
     // Like the engine, calls a script's message by name, private or not.
@@ -73,7 +73,7 @@ public class Scene
             Add<Fragment>(circle._fragment[i]);
         }
 
-        ball = Add<Ball>(Panel("Ball", false));
+        ball = Add<Ball>(NewObject("Ball", false));
         ball.gameObject.AddComponent<Rigidbody2D>();
         ball.speed = 5;
         ball.SharpEffect = new GameObject("SharpEffect");
@@ -86,9 +86,9 @@ public class Scene
         game = Add<GameManager>(new GameObject("GameManager"));
         game._ball = ball.gameObject;
         game._circle = circle.gameObject;
-        game.home = Panel("Home", true);
-        game.gameOver = Panel("GameOver", false);
-        game.Restart = Panel("Restart", false);
+        game.home = NewObject("Home", true);
+        game.gameOver = NewObject("GameOver", false);
+        game.Restart = NewObject("Restart", false);
         game._scoreText = new GameObject("Score").AddComponent<TextMesh>();
         game.uiManager = ui;
         game.facebookLink = "https://facebook.example/grayarc";
@@ -166,7 +166,7 @@ public static class Program
                 case "share": scene.game.ShareScreehshot(); break;
                 case "left" when n >= 0: scene.Hold(Screen.width / 4, n); break;
                 case "right" when n >= 0: scene.Hold(Screen.width * 3 / 4, n); break;
-                case "hit" when n >= 0 && n < 8: scene.Hit(n); break;
+                case "hit" when n >= 0 && n < scene.circle._fragment.Length: scene.Hit(n); break;
                 default:
                     Console.WriteLine("commands: play replay sound leaderboard facebook instagram rate share, left N, right N, hit 0-7");
                     continue;
