@@ -6,7 +6,7 @@ using UnityEngine;
 public class Circle : MonoBehaviour {
     public GameObject[] _fragment;
     public float _speed;
-    float delta;
+    float angle;
 	// Use this for initialization
 	void Start () {
         SetColor();
@@ -20,15 +20,15 @@ public class Circle : MonoBehaviour {
             // the right half.
             if (Input.mousePosition.x >= Screen.width / 2)
             {
-                // Turns at _speed degrees per second whatever the frame rate. Delta is never
+                // Turns at _speed degrees per second whatever the frame rate. The angle is never
                 // wrapped, and Euler handles any angle.
-                delta += (Time.deltaTime) * _speed;
-                transform.rotation = Quaternion.Euler(0, 0, delta);
+                angle += Time.deltaTime * _speed;
+                transform.rotation = Quaternion.Euler(0, 0, angle);
             }
             else
             {                
-                delta -= (Time.deltaTime) * _speed;
-                transform.rotation = Quaternion.Euler(0, 0, delta);
+                angle -= Time.deltaTime * _speed;
+                transform.rotation = Quaternion.Euler(0, 0, angle);
             }
 
         }
